@@ -121,8 +121,8 @@ namespace DrawMethod_UT_Z_QQJ_R_N
               }
 
               //添加显示颜色
-              Color color2 = (Color)new WebColorConverter().ConvertFromString(s["color"]);
-              Mrx.Plugin.Tools.SetObjectColor(unionId, color2.R, color2.G, color2.B);
+              Color color = (Color)new WebColorConverter().ConvertFromString(s["color"]);
+              Mrx.Plugin.Tools.SetObjectColor(unionId, color.R, color.G, color.B);
           });
         }
     }
